@@ -7,9 +7,9 @@ public class PipeControl : MonoBehaviour
 
     private Vector2 checkPoint;
 
-    public void PipeCheck(GameObject connectionTrigger)
+    public void PipeCheck(GameObject connection)
     {
-        if (connectionTrigger.name == "Connection 1")
+        if (connection.name == "Connection 1")
             checkPoint = new Vector2(connectionTwo.position.x, connectionTwo.position.y);
         else
             checkPoint = new Vector2(connectionOne.position.x, connectionOne.position.y);
@@ -35,9 +35,9 @@ public class PipeControl : MonoBehaviour
         }
     }
 
-    public void DoorCheck(GameObject connectionTrigger)
+    public void DoorCheck(GameObject connection)
     {
-        if (connectionTrigger.name == "Connection 1")
+        if (connection.name == "Connection 1")
             checkPoint = new Vector2(connectionTwo.position.x, connectionTwo.position.y);
         else
             checkPoint = new Vector2(connectionOne.position.x, connectionOne.position.y);
