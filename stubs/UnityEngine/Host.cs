@@ -83,9 +83,9 @@ namespace UnityEngine
 				Input.mouseDown = clicked; clicked = false;
 
 				Awake(objects.ToList());
-				MouseMessages();
 				List<MonoBehaviour> behaviours = objects.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
 				foreach (MonoBehaviour b in behaviours.Where(b => Runs(b) && !b.started)) { b.started = true; b.Send("Start"); }
+				MouseMessages();
 				foreach (MonoBehaviour b in behaviours.Where(b => Runs(b) && b.started)) b.Send("Update");
 				foreach (Animator animator in objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<Animator>()).Where(a => a.next != null))
 				{
@@ -115,6 +115,7 @@ namespace UnityEngine
 			pressed.Clear();
 			released.Clear();
 			clicked = false;
+			mouse = default;
 			hover = null;
 			Log.Clear();
 			sceneName = "";
