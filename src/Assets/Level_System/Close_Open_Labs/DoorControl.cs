@@ -50,6 +50,11 @@ public class DoorControl : MonoBehaviour
 
     public void PipeCheck(GameObject connectionTrigger)
     {
+        connectionOne.gameObject.layer = LayerMask.NameToLayer("Default");
+        connectionTwo.gameObject.layer = LayerMask.NameToLayer("Default");
+        connectionThree.gameObject.layer = LayerMask.NameToLayer("Default");
+        connectionFour.gameObject.layer = LayerMask.NameToLayer("Default");
+
         if(connectionTrigger.name != "Connection 1")
         {
             checkPoint = new Vector2(connectionOne.position.x, connectionOne.position.y);
@@ -74,6 +79,11 @@ public class DoorControl : MonoBehaviour
 
             PipeBoxcast();
         }
+
+        connectionOne.gameObject.layer = LayerMask.NameToLayer("Door");
+        connectionTwo.gameObject.layer = LayerMask.NameToLayer("Door");
+        connectionThree.gameObject.layer = LayerMask.NameToLayer("Door");
+        connectionFour.gameObject.layer = LayerMask.NameToLayer("Door");
     }
 
     private void PipeBoxcast()
