@@ -207,6 +207,10 @@ public class GameTests
 		Assert.Equal(Player.y, Mathf.Round(Player.y * 32) / 32);
 		Host.Run(60);
 		Assert.Equal(0.375f, Player.y);
+		Host.FrameTime = 1 / 30f;
+		Host.LoadScene("Intro 1");
+		Host.Run(11);
+		Assert.Equal(0.375f, Player.y);
 	}
 
 	[Fact]

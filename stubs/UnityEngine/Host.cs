@@ -8,7 +8,7 @@ namespace UnityEngine
 {
 	public static class Host
 	{
-		public const float FrameTime = 1 / 60f;
+		public static float FrameTime = 1 / 60f;
 
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<GameObject> toDestroy = new List<GameObject>();
@@ -104,7 +104,7 @@ namespace UnityEngine
 			}
 		}
 
-		// Clears everything between runs: objects, scenes, input, prefs, time and the console's log.
+		// Clears everything between runs: objects, scenes, input, prefs, time, the frame time and the console's log.
 		public static void Reset()
 		{
 			foreach (GameObject o in objects.ToList()) Remove(o);
@@ -121,6 +121,7 @@ namespace UnityEngine
 			sceneName = "";
 			nextScene = null;
 			time = 0;
+			FrameTime = 1 / 60f;
 			Time.timeScale = 1;
 			Cursor.visible = true;
 		}

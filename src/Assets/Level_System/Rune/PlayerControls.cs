@@ -15,7 +15,7 @@ public class PlayerControls : MonoBehaviour
     float rawZ;
 
     //Z movement variables
-    float maxGravity = 1f;
+    float maxGravity = 60f;
     float currentGravity;
 
     //X movement variables
@@ -285,7 +285,7 @@ public class PlayerControls : MonoBehaviour
     {
         int layerMask = LayerMask.NameToLayer("Walls");
 
-        RaycastHit2D hitCheck = Physics2D.BoxCast(new Vector2(rawX, rawY - 0.125f), new Vector2(0.375f, 0.5f), 0f, Vector2.down, currentGravity, 1 << layerMask); //Checks for walls under the player
+        RaycastHit2D hitCheck = Physics2D.BoxCast(new Vector2(rawX, rawY - 0.125f), new Vector2(0.375f, 0.5f), 0f, Vector2.down, currentGravity * Time.deltaTime, 1 << layerMask); //Checks for walls under the player
 
         if (hitCheck) //If floor, moves the player up to a certain distance and ends the fall from gravity
         {
@@ -320,7 +320,7 @@ public class PlayerControls : MonoBehaviour
         {
             if (currentGravity < maxGravity)
             {
-                currentGravity += 0.2f * Time.deltaTime;
+                currentGravity += 12f * Time.deltaTime;
             }
             else
             {
@@ -331,7 +331,7 @@ public class PlayerControls : MonoBehaviour
             animControl.Play("Fall");
         }
 
-        rawY -= currentGravity;
+        rawY -= currentGravity * Time.deltaTime;
         rawPosition = new Vector3(rawX, rawY, rawZ);
     }
 
