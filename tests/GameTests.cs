@@ -371,6 +371,8 @@ public class GameTests
 		Host.Press(KeyCode.RightArrow);
 		Host.Run(120);
 		Assert.Equal("Finish", PlayerState);
+		Assert.Null(Find<LevelCompleControl>());
+		Host.Run(60);
 		Assert.NotNull(Find<LevelCompleControl>());
 		Assert.Null(Find("Paused"));
 		Assert.Equal(2, PlayerPrefs.GetInt("Intro 1"));

@@ -21,20 +21,27 @@ namespace UnityEngine
 	public class Animator : Behaviour
 	{
 		internal string state = "", next;
+		internal float played;
 
 		// As in Unity, the state asked for is taken in the frame's animation step, after the updates.
 		public void Play(string stateName) => next = stateName;
 
 		public void Play(string stateName, int layer, float normalizedTime) => next = stateName;
 
-		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo(state);
+		// Every clip here is a placeholder one second long, so the time played is the normalized time.
+		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo(state, played);
 	}
 
 	public struct AnimatorStateInfo
 	{
 		readonly string state;
+		public readonly float normalizedTime;
 
-		internal AnimatorStateInfo(string state) { this.state = state; }
+		internal AnimatorStateInfo(string state, float normalizedTime)
+		{
+			this.state = state;
+			this.normalizedTime = normalizedTime;
+		}
 
 		public bool IsName(string name) => state == name;
 	}

@@ -87,9 +87,10 @@ namespace UnityEngine
 				foreach (MonoBehaviour b in behaviours.Where(b => Runs(b) && !b.started)) { b.started = true; b.Send("Start"); }
 				MouseMessages();
 				foreach (MonoBehaviour b in behaviours.Where(b => Runs(b) && b.started)) b.Send("Update");
-				foreach (Animator animator in objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<Animator>()).Where(a => a.next != null))
+				foreach (Animator animator in objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<Animator>()))
 				{
-					animator.state = animator.next;
+					animator.played = animator.next == null || animator.next == animator.state ? animator.played + Time.deltaTime : 0;
+					animator.state = animator.next ?? animator.state;
 					animator.next = null;
 				}
 				foreach (MonoBehaviour b in behaviours.Where(b => Runs(b) && b.started)) b.Send("LateUpdate");

@@ -465,7 +465,9 @@ public class PlayerControls : MonoBehaviour
 
             if (!menuCreated)
             {
-                if (!animControl.GetCurrentAnimatorStateInfo(0).IsName("Finish"))
+                AnimatorStateInfo finishAnim = animControl.GetCurrentAnimatorStateInfo(0);
+
+                if (finishAnim.IsName("Finish") && finishAnim.normalizedTime >= 1f)
                 {
                     Instantiate(finishMenu, finishMenu.transform.position, Quaternion.identity);
 
