@@ -197,7 +197,7 @@ public static class Scenes
 		return fade.transform;
 	}
 
-	static Transform Connection(string name, float x, float y, Transform parent, string layer)
+	public static Transform Connection(string name, float x, float y, Transform parent, string layer)
 	{
 		GameObject connection = Make(name, x, y, parent, layer);
 		Box(connection, 0.2f, 0.2f);

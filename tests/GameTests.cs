@@ -304,16 +304,8 @@ public class GameTests
 		Level();
 		DoorControl door = Find<DoorControl>();
 		var loop = new GameObject("Loop Pipe").AddComponent<PipeControl>();
-		Transform End(string name, Transform connection)
-		{
-			var end = new GameObject(name) { layer = LayerMask.NameToLayer("Pipe") };
-			end.transform.parent = loop.transform;
-			end.transform.position = connection.position;
-			end.AddComponent<BoxCollider2D>().size = new Vector2(0.2f, 0.2f);
-			return end.transform;
-		}
-		loop.connectionOne = End("Connection 1", door.connectionTwo);
-		loop.connectionTwo = End("Connection 2", door.connectionThree);
+		loop.connectionOne = Scenes.Connection("Connection 1", 3.9f, 2.5f, loop.transform, "Pipe");
+		loop.connectionTwo = Scenes.Connection("Connection 2", 3.5f, 2.9f, loop.transform, "Pipe");
 		Assert.Equal("Door Close", Host.State(door.animControl));
 		TurnRing();
 		Assert.Equal("Door Open", Host.State(door.animControl));
