@@ -158,9 +158,9 @@ public class DebugMenu : MonoBehaviour {
 
 	void SceneCheck(){
 
-		string sceneDex = SceneManager.GetActiveScene().name;
+		string sceneName = SceneManager.GetActiveScene().name;
 
-		if(menuScenes.Contains(sceneDex) == false){
+		if(menuScenes.Contains(sceneName) == false){
 			ExitDebug();
 		}
 

@@ -76,8 +76,8 @@ public class GoldControl : MonoBehaviour {
 	void WallCheck(){
 
 		//recheck for goal and tile clash
-		LayerMask plntMask = LayerMask.NameToLayer("Walls");
-		RaycastHit2D tileCheck = Physics2D.BoxCast(new Vector2(myX,myY),new Vector2(0.25f,0.25f),0f,Vector2.right,0,(1<<plntMask),Mathf.Infinity,Mathf.Infinity);
+		LayerMask wallMask = LayerMask.NameToLayer("Walls");
+		RaycastHit2D tileCheck = Physics2D.BoxCast(new Vector2(myX,myY),new Vector2(0.25f,0.25f),0f,Vector2.right,0,(1<<wallMask),Mathf.Infinity,Mathf.Infinity);
 
 		if(tileCheck == true && opacity == 1){
 			opacity = 0;
