@@ -14,7 +14,7 @@ public class PlayerControls : MonoBehaviour
     float rawY;
     float rawZ;
 
-    //Z movement variables
+    //Y movement variables
     float maxGravity = 60f;
     float currentGravity;
 
