@@ -1,4 +1,4 @@
-// The game's jobs (shared/JOBS.md), each played through the example's scenes on the stand-in's host side,
+// What the game does, each played through the example's scenes on the stand-in's host side,
 // then the rules they rest on. The stand-in's state is shared, so the tests run one at a time.
 using System.Linq;
 using UnityEngine;
